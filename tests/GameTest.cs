@@ -63,7 +63,8 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
-    /// The shapes drawn on the last screen by position "x y": shape, colour and fill names.
+    /// The shapes drawn on the last screen by position "x y": the border's shape and colour, the
+    /// centre's fill and shape.
     /// </summary>
     protected Dictionary<string, string[]> Shapes()
     {
@@ -71,9 +72,10 @@ public abstract class GameTest : IDisposable
         foreach (Match m in Regex.Matches(Screen, @"Sprite (Border|Center): (\w+) (\w+) at \(([-\d.]+), ([-\d.]+), 0\)"))
         {
             string key = m.Groups[4].Value + " " + m.Groups[5].Value;
-            string[] shape = shapes.TryGetValue(key, out string[] s) ? s : shapes[key] = new string[3];
-            shape[0] = m.Groups[2].Value;
-            shape[m.Groups[1].Value == "Border" ? 1 : 2] = m.Groups[3].Value;
+            string[] shape = shapes.TryGetValue(key, out string[] s) ? s : shapes[key] = new string[4];
+            bool border = m.Groups[1].Value == "Border";
+            shape[border ? 0 : 3] = m.Groups[2].Value;
+            shape[border ? 1 : 2] = m.Groups[3].Value;
         }
         return shapes;
     }
