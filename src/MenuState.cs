@@ -65,6 +65,7 @@ public class MenuState : PCStateSimple
 	#region VIRTUALMETHODS
 	protected virtual void OnBackButtonPressed()
 	{
+		(_parentMachine as MainMenuController).GoToBackState();
 	}
 
     public void LoadScene(string pScene, System.Action onSceneLoaded = null)
