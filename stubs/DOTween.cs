@@ -146,7 +146,7 @@ namespace DG.Tweening
             foreach (Tween t in _tweens)
             {
                 if (t._started || pTime >= t._insertTime)
-                    t.Goto(Math.Min(pTime - t._insertTime, t.Duration() * Math.Max(1, t._loops)));
+                    t.Goto(pTime - t._insertTime);
             }
         }
     }
