@@ -1,5 +1,7 @@
 using UnityEngine;
+#if UNITY_EDITOR
 using UnityEditor;
+#endif
 
 public class GeneralEditorUtils : MonoBehaviour
 {
@@ -7,7 +9,9 @@ public class GeneralEditorUtils : MonoBehaviour
     /// Editor menu item that wipes every saved PlayerPrefs value, including the stored guest name
     /// and instructions.
     /// </summary>
+#if UNITY_EDITOR
     [MenuItem("GenUtils/Clear PlayerPrefs")]
+#endif
     public static void ClearSavedData()
     {
         PlayerPrefs.DeleteAll();

@@ -41,7 +41,12 @@ public class GenericPopupScreen : MonoBehaviour
 
     void Awake()
     {
-        // The newest copy always replaces the static instance; no earlier copy is removed.
+        // Only the first popup lasts across scenes; a copy from a later load destroys itself.
+        if (_instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         _instance = this;
 
         DontDestroyOnLoad(gameObject);
@@ -106,13 +111,17 @@ public class GenericPopupScreen : MonoBehaviour
     }
 
     /// <summary>
-    /// Each open bumps the shared front index so the popup draws on top; Hide gives back one step.
+    /// Opening the hidden popup bumps the shared front index so the popup draws on top; Hide gives
+    /// back that step.
     /// </summary>
     public void Enter()
     {
+        // Guarded so showing the popup while it is visible does not raise the shared index again.
+        if (!_visible)
+        {
+            MainMenuController.FRONT_INDEX++;
+        }
         _visible = true;
-        // Calling Enter twice without a Hide raises the index twice, but Hide lowers it once.
-        MainMenuController.FRONT_INDEX++;
         _canvas.sortingOrder = MainMenuController.FRONT_INDEX;
         _background.enabled = true;
 
