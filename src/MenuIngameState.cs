@@ -18,9 +18,9 @@ public class MenuIngameState : MenuState
     /// </summary>
     public override void LoadState()
     {
-        _screen = GameObject.FindObjectOfType<MenuIngameScreen>() as BaseMenuScreen;
+        _screen = GameObject.FindObjectOfType<MenuIngameScreen>();
 
-        (_screen as MenuIngameScreen).SelectInitialButton();
+        _screen.SelectInitialButton();
     }
 
     public override void OnExecute()

@@ -15,9 +15,9 @@ public class MenuInitialState : MenuState
     
     public override void LoadState()
     {
-        _screen = GameObject.FindObjectOfType<MenuInitialScreen>() as BaseMenuScreen;
+        _screen = GameObject.FindObjectOfType<MenuInitialScreen>();
 
-        (_screen as MenuInitialScreen).SelectInitialButton();
+        _screen.SelectInitialButton();
     }
 
     public override void OnExecute()
@@ -36,7 +36,7 @@ public class MenuInitialState : MenuState
         
         (_screen as MenuInitialScreen).PressToAdvanceButton.onClick.AddListener(OnPressAnyButtonPressed);
         (_screen as MenuInitialScreen).QuitGameButton.onClick.AddListener(OnExitButtonPressed);
-        (_screen as MenuInitialScreen).SelectInitialButton();
+        _screen.SelectInitialButton();
         
         base.OnEnter();
     }

@@ -26,7 +26,7 @@ public class MenuInstructionsState : MenuState
         // The base constructor calls this before the subclass constructor body runs, so the screen
         // must already be in the scene when the state is built.
         _screen = GameObject.FindObjectOfType<MenuInstructionsScreen>();
-        (_screen as MenuInstructionsScreen).SelectInitialButton();
+        _screen.SelectInitialButton();
     }
 
     public override void OnExecute()

@@ -23,10 +23,10 @@ public class MenuScoreState : MenuState
 
     public override void LoadState()
     {
-        // Found when the state is constructed; if no score screen exists then, the cast below
-        // gives null and the call throws.
+        // Found when the state is constructed; if no score screen exists then, _screen is null
+        // and the call below throws.
         _screen = GameObject.FindObjectOfType<MenuScoreScreen>();
-        (_screen as MenuScoreScreen).SelectInitialButton();
+        _screen.SelectInitialButton();
     }
 
     public override void OnExecute()

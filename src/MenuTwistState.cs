@@ -24,7 +24,7 @@ public class MenuTwistState : MenuState
     public override void LoadState()
     {
         _screen = GameObject.FindObjectOfType<MenuTwistScreen>();
-        (_screen as MenuTwistScreen).SelectInitialButton();
+        _screen.SelectInitialButton();
     }
 
     public override void OnExecute()
