@@ -74,8 +74,6 @@ public class MenuInitialState : MenuState
 
     private string GetGuestName()
     {
-        string name = "and: " + PersistanceController.GetGuestName();
-
-        return name;
+        return "and: " + PersistanceController.GetGuestName();
     }
 }

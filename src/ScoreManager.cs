@@ -183,20 +183,17 @@ public class ScoreManager : MonoBehaviour
     private string GetCurrentShapeRules()
     {
         // The default is used only while no rule has been saved under this key.
-        string resultString = PersistanceController.GetStringValue(SHAPE_RULES_KEY, DEFAULT_SHAPE_RULES);
-        return resultString;
+        return PersistanceController.GetStringValue(SHAPE_RULES_KEY, DEFAULT_SHAPE_RULES);
     }
 
     private string GetCurrentFillRules()
     {
-        string resultString = PersistanceController.GetStringValue(FILL_RULES_KEY, DEFAULT_FILL_RULES);
-        return resultString;
+        return PersistanceController.GetStringValue(FILL_RULES_KEY, DEFAULT_FILL_RULES);
     }
 
     private string GetCurrentColorRules()
     {
-		string resultString = PersistanceController.GetStringValue(COLOR_RULES_KEY, DEFAULT_COLOR_RULES);
-		return resultString;
+		return PersistanceController.GetStringValue(COLOR_RULES_KEY, DEFAULT_COLOR_RULES);
     }
 
 
