@@ -8,7 +8,7 @@ using Guest_05.Scripts;
 public class MainMenuController : PCFsmSimple
 {
     private static MainMenuController _instance;
-    public static string GOTO_STATE = "MenuInitialState";
+    public static string GOTO_STATE = MenuInitialState.STATE_NAME;
     public static string MENUS_SCENE = "Menus";
     public static bool FirstTimeEnteringSingleRun = true;
     
@@ -57,15 +57,14 @@ public class MainMenuController : PCFsmSimple
     {
         this._paused = false;
 
-        // Each state is added once under its name, and the initial state is given by that name, so
-        // the string must match STATE_NAME.
+        // Each state is added once under its name, and the initial state is given by that name.
         this.AddState(new MenuInitialState(this));
         this.AddState(new MenuInstructionsState(this));
         this.AddState(new MenuIngameState(this));
         this.AddState(new MenuScoreState(this));
         this.AddState(new MenuTwistState(this));
 
-        this.SetInitialState("MenuInitialState");
+        this.SetInitialState(MenuInitialState.STATE_NAME);
     }
 
     /// <summary>
