@@ -68,9 +68,8 @@ public class DynamicShape : MonoBehaviour
 
     private void SetCorrectVisuals()
     {
-        // Border sprites are laid out in blocks of three colours per shape; the index uses
-        // NUMBER_OF_SHAPES as the block size, which equals the colour count of three.
-        _borderImage.sprite = _borderSprites[((int)_shape * NUMBER_OF_SHAPES) + (int)_outlineColor];
+        // Border sprites are laid out in blocks of three colours per shape.
+        _borderImage.sprite = _borderSprites[((int)_shape * NUMBER_OF_COLORS) + (int)_outlineColor];
         // Centre sprites are laid out in blocks of two fills per shape, so Circle with Polka gives
         // index 3.
         _centerImage.sprite = _centerSprites[((int)_shape * NUMBER_OF_FILLS) + (int)_fill];
